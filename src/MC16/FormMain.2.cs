@@ -625,6 +625,8 @@ namespace MC16
                         thepacket.ClearState();
                         themodem.PortName = box.PortName;
                         themodem.Open();
+                        MC16.Properties.Settings.Default.LastComPort = themodem.PortName;
+                        MC16.Properties.Settings.Default.Save();
                         themodem.Initialise();
                         themodem.InitModem();
                         thepacket.Password = maskedTextBoxSystemCode.Text;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Utilities.Packet;
-using Utilities.Form;
 
 namespace MC16
 {

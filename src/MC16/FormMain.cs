@@ -284,11 +284,11 @@ namespace MC16
                     // A zone number outside 1 to 16 gives a single space instead of a name.
                     if ( codespecific >= 1 && codespecific <= 16 )
                     {
-                        if (listViewZoneList.Items[codespecific-1].SubItems[0].Text != listViewZoneList.Items[codespecific-1].Text)
+                        if (listViewZoneList.Items[codespecific-1].SubItems[1].Text != listViewZoneList.Items[codespecific-1].Text)
                             retmsg = retmsg + " " + listViewZoneList.Items[codespecific-1].Text;
 
-                        if (listViewZoneList.Items[codespecific - 1].SubItems[0].Text.Length > 0)
-                            retmsg = retmsg + " " + listViewZoneList.Items[codespecific - 1].SubItems[0].Text;
+                        if (listViewZoneList.Items[codespecific - 1].SubItems[1].Text.Length > 0)
+                            retmsg = retmsg + " " + listViewZoneList.Items[codespecific - 1].SubItems[1].Text;
                     }
                     else
                         retmsg += " ";
@@ -307,16 +307,16 @@ namespace MC16
                 case 0x1e: 
                 case 0x2B: 
                 case 0x2C:  
-                    // User events read listViewUserList using codespecific as the index. A value
-                    // of 0, or one at or above the row count, gives a single space rather than a
+                    // User events map codespecific 1 to 48 onto rows 0 to 47 of listViewUserList.
+                    // A value of 0, or one above the row count, gives a single space rather than a
                     // name.
-                    if (codespecific >= 1 && codespecific < listViewUserList.Items.Count)
+                    if (codespecific >= 1 && codespecific <= listViewUserList.Items.Count)
                     { 
-                        if (listViewUserList.Items[codespecific].SubItems[0].Text != listViewUserList.Items[codespecific].Text)
+                        if (listViewUserList.Items[codespecific-1].SubItems[1].Text != listViewUserList.Items[codespecific-1].Text)
                             retmsg = retmsg + " " + listViewUserList.Items[codespecific-1].Text;
 
-                        if (listViewUserList.Items[codespecific - 1].SubItems[0].Text.Length > 0)
-                            retmsg = retmsg + " " + listViewUserList.Items[codespecific - 1].SubItems[0].Text;
+                        if (listViewUserList.Items[codespecific - 1].SubItems[1].Text.Length > 0)
+                            retmsg = retmsg + " " + listViewUserList.Items[codespecific - 1].SubItems[1].Text;
                     }
                     else
                         retmsg += " ";
