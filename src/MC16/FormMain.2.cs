@@ -438,7 +438,6 @@ namespace MC16
                 {
                     xm.Read();
                     xm.ReadToFollowing("Client_Name");
-                    xm.Read();
                     textBoxClientName.Text = xm.ReadString();
                 }
                 catch
@@ -449,7 +448,6 @@ namespace MC16
                 {
                     char[] crlf = { '\r', '\n' };
                     xm.ReadToFollowing("Client_Notes");
-                    xm.Read();
                     textBoxClientNotes.AcceptsReturn = true;
                     string s = xm.ReadString();
                     // Splitting on both CR and LF leaves an empty line between the halves of each
@@ -464,7 +462,6 @@ namespace MC16
                 try
                 {
                     xm.ReadToFollowing("Panel_Phone");
-                    xm.Read();
                     maskedTextBoxSystemPhone.Text = xm.ReadString();
                 }
                 catch
