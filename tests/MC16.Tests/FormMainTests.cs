@@ -400,6 +400,7 @@ namespace MC16.Tests
             finally
             {
                 Properties.Settings.Default.ModemInitString = init;
+                Properties.Settings.Default.Save();
             }
         }
 
