@@ -20,8 +20,8 @@ namespace MC16
 
         public string PortName
         {
-            // Read only when at least one port was listed; with none, SelectedItem is null.
-            get { return comboBoxModemPort.SelectedItem.ToString(); }
+            // The port picked from the list or typed into the box; empty when there is neither.
+            get { return comboBoxModemPort.Text; }
         }
 
         public ConnectBox()

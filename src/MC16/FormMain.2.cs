@@ -432,53 +432,67 @@ namespace MC16
                 // FileSave produces.
                 XmlReader xm = XmlReader.Create(thedialog.FileName);
 
-                xm.ReadToFollowing("Document");
+                try
+                {
+                    xm.ReadToFollowing("Document");
 
-                try
-                {
-                    xm.Read();
-                    xm.ReadToFollowing("Client_Name");
-                    textBoxClientName.Text = xm.ReadString();
-                }
-                catch
-                {
-                    textBoxClientName.Text = "";
-                }
-                try
-                {
-                    char[] crlf = { '\r', '\n' };
-                    xm.ReadToFollowing("Client_Notes");
-                    textBoxClientNotes.AcceptsReturn = true;
-                    string s = xm.ReadString();
-                    // Splitting on both CR and LF leaves an empty line between the halves of each
-                    // CRLF pair.
-                    string[] linez = s.Split(crlf);
-                    textBoxClientNotes.Lines = linez;
-                }
-                catch
-                {
-                    textBoxClientNotes.Text = "";
-                }
-                try
-                {
-                    xm.ReadToFollowing("Panel_Phone");
-                    maskedTextBoxSystemPhone.Text = xm.ReadString();
-                }
-                catch
-                {
-                    maskedTextBoxSystemPhone.Text = "";
-                }
+                    try
+                    {
+                        xm.Read();
+                        xm.ReadToFollowing("Client_Name");
+                        textBoxClientName.Text = xm.ReadString();
+                    }
+                    catch
+                    {
+                        textBoxClientName.Text = "";
+                    }
+                    try
+                    {
+                        char[] crlf = { '\r', '\n' };
+                        xm.ReadToFollowing("Client_Notes");
+                        textBoxClientNotes.AcceptsReturn = true;
+                        string s = xm.ReadString();
+                        // Splitting on both CR and LF leaves an empty line between the halves of each
+                        // CRLF pair.
+                        string[] linez = s.Split(crlf);
+                        textBoxClientNotes.Lines = linez;
+                    }
+                    catch
+                    {
+                        textBoxClientNotes.Text = "";
+                    }
+                    try
+                    {
+                        xm.ReadToFollowing("Panel_Phone");
+                        maskedTextBoxSystemPhone.Text = xm.ReadString();
+                    }
+                    catch
+                    {
+                        maskedTextBoxSystemPhone.Text = "";
+                    }
 
-                loadUserList(xm);
-                loadZoneList(xm);
-                loadOutputList(xm);
-                // The panel data follows the Output_Names section, so this read must come after
-                // the name lists.
-                thepacket.localPanel.LoadPanelData(xm);
-                // Called after the reader has consumed the file, so a failure here hides the tabs
-                // even though the lists were already filled.
-                loadClientFile(thedialog.FileName);
-                xm.Close();
+                    loadUserList(xm);
+                    loadZoneList(xm);
+                    loadOutputList(xm);
+                    // The panel data follows the Output_Names section, so this read must come after
+                    // the name lists.
+                    thepacket.localPanel.LoadPanelData(xm);
+                    // Called after the reader has consumed the file, so a failure here hides the tabs
+                    // even though the lists were already filled. A file that can't be read hides
+                    // them the same way, and its reader is closed either way.
+                    loadClientFile(thedialog.FileName);
+                }
+                catch (Exception ex)
+                {
+                    MainTabControl.Visible = false;
+                    this.Text = "MC16";
+                    MessageBox.Show("Error: Could not read file from disk. Original error: " + ex.Message);
+                    return;
+                }
+                finally
+                {
+                    xm.Close();
+                }
                 configToDisplay();
                 updateStatusDisplay();
                 updateHistoryDisplay();

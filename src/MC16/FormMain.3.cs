@@ -147,7 +147,7 @@ namespace MC16
             int ix = 0;
             int totalData = 0;
             int totalPackets = 0;
-            int minStart = 0;
+            int minStart = -1;
 
             // Walks the whole image once; each run of differing bytes becomes one write followed
             // by a matching read-back of the same range.
@@ -155,9 +155,8 @@ namespace MC16
             {
                 if (this.thepacket.localPanel.panel_image[ix] != this.thepacket.localPanel.reference_image[ix])
                 {
-                    // Only the first changed offset is kept for the status text; a change at
-                    // offset 0 leaves this at 0 and is taken again by later runs without harm.
-                    if (minStart == 0) minStart = ix;
+                    // Only the first changed offset is kept for the status text.
+                    if (minStart < 0) minStart = ix;
                     Byte cnt = 0;
                     Byte [] writeData =  new Byte[32] ;
                     int start = ix;
@@ -205,29 +204,27 @@ namespace MC16
         {
 
             // limit key press to allow only hex characters
-            Byte key = Convert.ToByte(e.KeyChar);
+            int key = e.KeyChar;
             // Backspace (8) passes through unchanged so the user can still delete.
             if (e.KeyChar == 8)
             {
                 return;
             }
-            // Only printable ASCII is filtered; other control keys pass through.
-            if (key >= 32 && key <= 126)
+            // Every printable character is filtered; control keys pass through.
+            if (!Char.IsControl(e.KeyChar))
             {
                 // Lower-case a to f is raised to upper case by taking 32 off the code.
                 if (key >= 97 && key <= 102) key -= 32; // upper case
 
                 if ((key >= '0' && key <= '9') || (key >= 'A' && key <= 'F'))
                 {
+                    // The rewritten key goes in, so a to f are inserted as A to F.
                     e.KeyChar = Convert.ToChar(key);
-                    // Marking the key handled after rewriting it stops the control from inserting
-                    // the key as typed.
-                    e.Handled = true;
                 }
                 else
                 {
-                    // blot
-                    e.KeyChar = (char)8;
+                    // blot: the key is dropped, and what was typed before it stays
+                    e.Handled = true;
                 }
             }
 

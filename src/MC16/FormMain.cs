@@ -58,7 +58,7 @@ namespace MC16
 
         private string getHistoryEventTimestamp(int item)
         {
-            return thepacket.localPanel.getEventDateTime(item).ToString();
+            return thepacket.localPanel.getEventDateTime(item).ToString("yyyy-MM-dd HH:mm:ss");
         }
 
         private string getHistoryEvent(int item)
@@ -387,8 +387,8 @@ namespace MC16
             listViewHistory.CheckBoxes = false;
             listViewHistory.FullRowSelect = true;
             listViewHistory.GridLines = true;
-            // A descending sort compares the timestamp column as text, not as DateTime values, so
-            // the row order follows how ToString() formats the dates.
+            // A descending sort compares the timestamp column as text; the timestamps are written
+            // year first, so the newest event comes first.
             listViewHistory.Sorting = SortOrder.Descending;
 
             listViewHistory.Columns.Add("Timestamp", 150, HorizontalAlignment.Left);

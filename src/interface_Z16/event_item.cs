@@ -21,7 +21,10 @@ namespace interface_Z16
         private event_item(DateTime tm, byte event_id, byte param, byte area, byte phone) 
         {
             _tm = tm;
-
+            _eventId = event_id;
+            _param = param;
+            _area = area;
+            _phone = phone;
         }
 
 

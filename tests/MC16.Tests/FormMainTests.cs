@@ -85,9 +85,8 @@ namespace MC16.Tests
 
         static void Connect(Form box, string port, string phone, string password)
         {
-            ComboBox ports = (ComboBox)box.Controls.Find("comboBoxModemPort", true)[0];
-            ports.Items.Add(port);
-            ports.SelectedItem = port;
+            // The test's line is not among the listed ports: its name is typed into the box.
+            box.Controls.Find("comboBoxModemPort", true)[0].Text = port;
             ((MaskedTextBox)box.Controls.Find("maskedTextBoxConnectPhoneNumber", true)[0]).Text = phone;
             if (password != null) ((MaskedTextBox)box.Controls.Find("maskedTextBoxConnectPassword", true)[0]).Text = password;
             Click(box, "Connect");
@@ -235,6 +234,14 @@ namespace MC16.Tests
             ComboBox exitDelay = Get<ComboBox>("comboBoxPartitionAExitDelay");
             Assert.Equal(3, exitDelay.SelectedIndex);
             Assert.False(exitDelay.Enabled);
+
+            // a file cut short is reported, its tabs hidden and the file let go
+            file = tmp + "-short.mc16";
+            File.WriteAllText(file, Regex.Replace(File.ReadAllText(tmp + ".mc16"), "(<Panel_Image>[0-9A-F]{100})[0-9A-F]*", "$1"));
+            Menu("File", "Open");
+            Assert.Equal("MessageBoxForm: ", seen.Last());
+            Assert.False(Get<TabControl>("MainTabControl").Visible);
+            new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
         }
 
         [Fact]
@@ -327,11 +334,14 @@ namespace MC16.Tests
             MaskedTextBox box = Controls(Get<GroupBox>("groupBox42ZonEvents")).OfType<MaskedTextBox>().First();
             object key = typeof(Control).GetField("KeyPressEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             EventHandlerList events = (EventHandlerList)typeof(Component).GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-            foreach (var typed in new[] { Tuple.Create('a', 'A'), Tuple.Create('7', '7'), Tuple.Create('g', '\b'), Tuple.Create('\b', '\b') })
+            // a hex digit goes in (a to f raised); anything else printable is dropped, not a backspace
+            foreach (var typed in new[] { Tuple.Create('a', 'A', false), Tuple.Create('7', '7', false), Tuple.Create('g', 'g', true),
+                Tuple.Create('\b', '\b', false), Tuple.Create('\u00E9', '\u00E9', true), Tuple.Create('\u4E2D', '\u4E2D', true) })
             {
                 KeyPressEventArgs e = new KeyPressEventArgs(typed.Item1);
                 ((KeyPressEventHandler)events[key])(box, e);
                 Assert.Equal(typed.Item2, e.KeyChar);
+                Assert.Equal(typed.Item3, e.Handled);
             }
         }
 

@@ -142,7 +142,8 @@ namespace MC16.Tests
         [Fact]
         public void BadCrcIsDroppedAndWrongReplyTypeResends()
         {
-            proc.OnDataReceived(this, Frame('i', new byte[2]));
+            // noise that reads as a header with a length past the 128-byte buffer ends all the same
+            proc.OnDataReceived(this, "\u001BE\u00C8" + new string('\0', 250) + Frame('i', new byte[2]));
             Assert.Single(sent);
             proc.OnDataReceived(this, Frame('s', Status(), true));
             Assert.Single(sent);

@@ -148,12 +148,13 @@ namespace Utilities.Packet
             {
                 byte chr = System.Convert.ToByte(str[i]);
 
-                // Bytes past the buffer end are not stored, but ReceiveLength still runs up to the
-                // buffer size and framing carries on.
+                // Bytes past the buffer end are not stored, but ReceiveLength still counts them,
+                // so a frame longer than the buffer still ends and framing carries on.
                 if (ReceiveLength < RecieveBuffer.GetLength(0))
                 {
-                    RecieveBuffer[ReceiveLength++] = chr;
+                    RecieveBuffer[ReceiveLength] = chr;
                 }
+                ReceiveLength++;
 
                 // Resyncs on the 0x1B 0x45 header. If the pair does not match, the second byte is
                 // kept as a possible new first byte, so junk never holds up more than one byte.
@@ -306,14 +307,15 @@ namespace Utilities.Packet
                                             localPanel.config_downloaded_block(RecieveBuffer, 8, startAddress, blockLength);
                                             Trace.WriteLine(String.Format("EventQ---> Start {0} size {1}", startAddress, blockLength));
 
+                                            // The last event block ends at 2378. For example, a
+                                            // start of 2368 with length 10 reaches 2378, which
+                                            // marks the log as complete and stamps the time.
+                                            if (startAddress + blockLength >= 2378)
+                                                localPanel.eventq_stamp = DateTime.Now;
                                             if (OnPanelMessage != null)
                                             {
-                                                // The last event block ends at 2378. For example, a
-                                                // start of 2368 with length 10 reaches 2378, which
-                                                // marks the log as complete and stamps the time.
                                                 if (startAddress + blockLength >= 2378)
                                                 {
-                                                    localPanel.eventq_stamp = DateTime.Now;
                                                     if (OnPanelMessage != null)
                                                     {
                                                         PacketMessageArgs e = new PacketMessageArgs(PanelMessage.PanelEventsLoaded);
