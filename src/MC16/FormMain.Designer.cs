@@ -48,7 +48,7 @@ namespace MC16
             file.DropDownItems.Add("&Save", null, FileSave);
             file.DropDownItems.Add("E&xit", null, exitToolStripMenuItem_Click);
             ToolStripMenuItem panelMenu = new ToolStripMenuItem("&Panel");
-            panelMenu.DropDownItems.Add("&Hang Up", null, toolStripMenuItem2_Click_1);
+            panelMenu.DropDownItems.Add("&Hang Up", null, hangUpToolStripMenuItem_Click);
             this.zoneBypassToolStripMenuItem = new ToolStripMenuItem("Zone &Bypass", null, zone_BypassToggle);
             this.outputControlToolStripMenuItem = new ToolStripMenuItem("&Output Control");
             this.outputControlToolStripMenuItem.DropDownItems.Add("Output 4 On", null, output4ToolStripMenuItem_Click);
@@ -115,27 +115,27 @@ namespace MC16
             Caption(p, "System", 400, 17);
             this.labelSystemStatus = Caption(p, "", 460, 17);
             this.buttonTimeSync = Btn(p, "Time Sync", null, 400, 42, buttonTimeSync_Click);
-            this.labelStateZone_1 = StateRow(p, "Zone 1", 12, 150, out panel1);
-            this.labelStateZone_2 = StateRow(p, "Zone 2", 12, 174, out panel2);
-            this.labelStateZone_3 = StateRow(p, "Zone 3", 12, 198, out panel3);
-            this.labelStateZone_4 = StateRow(p, "Zone 4", 12, 222, out panel4);
-            this.labelStateZone_5 = StateRow(p, "Zone 5", 12, 246, out panel5);
-            this.labelStateZone_6 = StateRow(p, "Zone 6", 12, 270, out panel6);
-            this.labelStateZone_7 = StateRow(p, "Zone 7", 12, 294, out panel7);
-            this.labelStateZone_8 = StateRow(p, "Zone 8", 12, 318, out panel8);
-            this.labelStateZone_9 = StateRow(p, "Zone 9", 300, 150, out panel9);
-            this.labelStateZone_10 = StateRow(p, "Zone 10", 300, 174, out panel10);
-            this.labelStateZone_11 = StateRow(p, "Zone 11", 300, 198, out panel11);
-            this.labelStateZone_12 = StateRow(p, "Zone 12", 300, 222, out panel12);
-            this.labelStateZone_13 = StateRow(p, "Zone 13", 300, 246, out panel13);
-            this.labelStateZone_14 = StateRow(p, "Zone 14", 300, 270, out panel14);
-            this.labelStateZone_15 = StateRow(p, "Zone 15", 300, 294, out panel15);
-            this.labelStateZone_16 = StateRow(p, "Zone 16", 300, 318, out panel16);
-            this.labelStateOutput_1 = StateRow(p, "Siren", 590, 150, out panel17);
-            this.labelStateOutput_2 = StateRow(p, "Output 1", 590, 174, out panel18);
-            this.labelStateOutput_3 = StateRow(p, "Output 2", 590, 198, out panel19);
-            this.labelStateOutput_4 = StateRow(p, "Output 3", 590, 222, out panel20);
-            this.labelStateOutput_5 = StateRow(p, "Output 4", 590, 246, out panel21);
+            this.labelStateZone_1 = StateRow(p, "Zone 1", 12, 150, out panelStateZone_1);
+            this.labelStateZone_2 = StateRow(p, "Zone 2", 12, 174, out panelStateZone_2);
+            this.labelStateZone_3 = StateRow(p, "Zone 3", 12, 198, out panelStateZone_3);
+            this.labelStateZone_4 = StateRow(p, "Zone 4", 12, 222, out panelStateZone_4);
+            this.labelStateZone_5 = StateRow(p, "Zone 5", 12, 246, out panelStateZone_5);
+            this.labelStateZone_6 = StateRow(p, "Zone 6", 12, 270, out panelStateZone_6);
+            this.labelStateZone_7 = StateRow(p, "Zone 7", 12, 294, out panelStateZone_7);
+            this.labelStateZone_8 = StateRow(p, "Zone 8", 12, 318, out panelStateZone_8);
+            this.labelStateZone_9 = StateRow(p, "Zone 9", 300, 150, out panelStateZone_9);
+            this.labelStateZone_10 = StateRow(p, "Zone 10", 300, 174, out panelStateZone_10);
+            this.labelStateZone_11 = StateRow(p, "Zone 11", 300, 198, out panelStateZone_11);
+            this.labelStateZone_12 = StateRow(p, "Zone 12", 300, 222, out panelStateZone_12);
+            this.labelStateZone_13 = StateRow(p, "Zone 13", 300, 246, out panelStateZone_13);
+            this.labelStateZone_14 = StateRow(p, "Zone 14", 300, 270, out panelStateZone_14);
+            this.labelStateZone_15 = StateRow(p, "Zone 15", 300, 294, out panelStateZone_15);
+            this.labelStateZone_16 = StateRow(p, "Zone 16", 300, 318, out panelStateZone_16);
+            this.labelStateOutput_1 = StateRow(p, "Siren", 590, 150, out panelStateOutput_1);
+            this.labelStateOutput_2 = StateRow(p, "Output 1", 590, 174, out panelStateOutput_2);
+            this.labelStateOutput_3 = StateRow(p, "Output 2", 590, 198, out panelStateOutput_3);
+            this.labelStateOutput_4 = StateRow(p, "Output 3", 590, 222, out panelStateOutput_4);
+            this.labelStateOutput_5 = StateRow(p, "Output 4", 590, 246, out panelStateOutput_5);
 
             // History
             p = Page("History");
@@ -259,7 +259,7 @@ namespace MC16
             this.checkBoxUserNightLock = Check(g, "Night lock", "map_UserOption13", 245, 212, checkBoxUser_CheckedChanged);
             this.checkBoxUserSelectiveDisarm = Check(g, "Selective disarm", "map_UserOption14", 245, 236, checkBoxUser_CheckedChanged);
             this.checkBoxUserMasterUser = Check(g, "Master user", "map_UserOption15", 245, 260, checkBoxUser_CheckedChanged);
-            this.checkBoxUserDisableDiarming = Check(g, "Disarming disabled", "map_UserOption16", 245, 284, checkBoxUser_CheckedChanged);
+            this.checkBoxUserDisableDisarming = Check(g, "Disarming disabled", "map_UserOption16", 245, 284, checkBoxUser_CheckedChanged);
 
             // Outputs
             p = Page("Outputs");
@@ -390,12 +390,12 @@ namespace MC16
             this.groupBoxCIDZoneEvents = Codes(p, "Zone events", 282, 6, "map_Cid_Ev_", Cid, 6, "ZoneAlarm", "ZoneSmoke", "Tamper", "Bypass", "Shutdown", "Zone24Hr");
             this.groupBoxCIDUser = Codes(p, "User events", 498, 6, "map_Cid_Ev_", Cid, 8, "Duress", "PanicSpare", "K2Panic", "FirePanic", "Medical", "NightPanic", "UserCodeChanged", "UserInitiatedTest");
             this.groupBoxCIDOpenClose = Codes(p, "Open/close events", 6, 242, "map_Cid_Ev_", Cid, 7, "ArmFailed", "ArmTimeChanged", "Opening", "QuickArm", "AutoArm", "KeyswArm", "LastOpenClose");
-            this.groupBoxCIDSystemEvemts = Codes(p, "System events", 222, 242, "map_Cid_Ev_", Cid, 9, "PeriodicTest", "LineFailure", "CommsFailure", "MainsFailure", "BatteryFailure",
+            this.groupBoxCIDSystemEvents = Codes(p, "System events", 222, 242, "map_Cid_Ev_", Cid, 9, "PeriodicTest", "LineFailure", "CommsFailure", "MainsFailure", "BatteryFailure",
                 "AuxPowerFault", "AlarmOutFault", "InstallerCodeEntered", "ClockAdjusted");
 
             // 4/2
             p = Page("4/2");
-            this.groupBox42ZonEvents = Codes(p, "Zone events", 6, 6, "map_D42Codes_Ev_", Hex2, 12, "ZoneAlarm", "ZoneSmoke", "Tamper", "Bypass", "Shutdown", "Zone24Hr",
+            this.groupBox42ZoneEvents = Codes(p, "Zone events", 6, 6, "map_D42Codes_Ev_", Hex2, 12, "ZoneAlarm", "ZoneSmoke", "Tamper", "Bypass", "Shutdown", "Zone24Hr",
                 "RestoreZoneAlarm", "RestoreZoneSmoke", "RestoreTamper", "RestoreBypass", "RestoreShutdown", "RestoreZone24Hr");
             this.groupBox42UserEvents = Codes(p, "User events", 222, 6, "map_D42Codes_Ev_", Hex2, 8, "Duress", "PanicSpare", "K2Panic", "FirePanic", "Medical", "NightPanic",
                 "UserCodeChanged", "UserInitiatedTest");
@@ -611,13 +611,14 @@ namespace MC16
         private Label labelStateZone_1, labelStateZone_2, labelStateZone_3, labelStateZone_4, labelStateZone_5, labelStateZone_6, labelStateZone_7, labelStateZone_8,
             labelStateZone_9, labelStateZone_10, labelStateZone_11, labelStateZone_12, labelStateZone_13, labelStateZone_14, labelStateZone_15, labelStateZone_16;
         private Label labelStateOutput_1, labelStateOutput_2, labelStateOutput_3, labelStateOutput_4, labelStateOutput_5;
-        private Panel panel1, panel2, panel3, panel4, panel5, panel6, panel7, panel8, panel9, panel10, panel11, panel12, panel13, panel14, panel15, panel16,
-            panel17, panel18, panel19, panel20, panel21;
+        private Panel panelStateZone_1, panelStateZone_2, panelStateZone_3, panelStateZone_4, panelStateZone_5, panelStateZone_6, panelStateZone_7, panelStateZone_8,
+            panelStateZone_9, panelStateZone_10, panelStateZone_11, panelStateZone_12, panelStateZone_13, panelStateZone_14, panelStateZone_15, panelStateZone_16,
+            panelStateOutput_1, panelStateOutput_2, panelStateOutput_3, panelStateOutput_4, panelStateOutput_5;
         private Button buttonPartitionArmingA, buttonPartitionArmingB, buttonPartitionArmingC, buttonPartitionArmingD, buttonTimeSync;
         private ListView listViewHistory, listViewZoneList, listViewUserList, listViewOutputs;
         private GroupBox groupBoxZoneList, groupBoxUserList, groupBoxOutputs, groupBoxOutputPartitions, groupBoxOutputOptions, groupBoxOutputEvents,
-            groupBoxCIDZoneCodes, groupBoxCIDZoneEvents, groupBoxCIDUser, groupBoxCIDOpenClose, groupBoxCIDSystemEvemts,
-            groupBox42ZonEvents, groupBox42UserEvents, groupBox42OpenCloseEvents, groupBox42SystemEvents, groupBox42ZoneAlarms,
+            groupBoxCIDZoneCodes, groupBoxCIDZoneEvents, groupBoxCIDUser, groupBoxCIDOpenClose, groupBoxCIDSystemEvents,
+            groupBox42ZoneEvents, groupBox42UserEvents, groupBox42OpenCloseEvents, groupBox42SystemEvents, groupBox42ZoneAlarms,
             groupBoxSystemOptions, groupBoxSystemKeypadFunctionKeys, groupBoxSystemNitewatchKeys, groupBox7, groupBox8;
         private ComboBox comboBoxPartitionAExitDelay, comboBoxPartitionBExitDelay, comboBoxPartitionCExitDelay, comboBoxPartitionDExitDelay,
             comboBoxPartitionAEntryDelay, comboBoxPartitionBEntryDelay, comboBoxPartitionCEntryDelay, comboBoxPartitionDEntryDelay,
@@ -640,7 +641,7 @@ namespace MC16
             checkBoxZoneSwinger, checkBoxZoneStay, checkBoxZone24hr, checkBoxZoneSmoke, checkBoxZoneManualBypass, checkBoxZoneSequential,
             checkBoxZoneDoubleKnock, checkBoxZoneAutoBypass,
             checkBoxUserPartitionA, checkBoxUserPartitionB, checkBoxUserPartitionC, checkBoxUserPartitionD, checkBoxUserCanBypass, checkBoxUserRemoteOutput,
-            checkBoxUserRemoteArm, checkBoxUserNightLock, checkBoxUserSelectiveDisarm, checkBoxUserMasterUser, checkBoxUserDisableDiarming,
+            checkBoxUserRemoteArm, checkBoxUserNightLock, checkBoxUserSelectiveDisarm, checkBoxUserMasterUser, checkBoxUserDisableDisarming,
             checkBoxPhonePartitionA1, checkBoxPhonePartitionB1, checkBoxPhonePartitionC1, checkBoxPhonePartitionD1,
             checkBoxPhonePartitionA2, checkBoxPhonePartitionB2, checkBoxPhonePartitionC2, checkBoxPhonePartitionD2,
             checkBoxPhonePartitionA3, checkBoxPhonePartitionB3, checkBoxPhonePartitionC3, checkBoxPhonePartitionD3,

@@ -333,7 +333,7 @@ namespace MC16
                 checkBoxUserPartitionB.Checked = thepacket.localPanel.getBool("map_UserAreaBits1", selected - 1);
                 checkBoxUserPartitionC.Checked = thepacket.localPanel.getBool("map_UserAreaBits2", selected - 1);
                 checkBoxUserPartitionD.Checked = thepacket.localPanel.getBool("map_UserAreaBits3", selected - 1);
-                checkBoxUserDisableDiarming.Checked = thepacket.localPanel.getBool("map_UserOption16", selected - 1);
+                checkBoxUserDisableDisarming.Checked = thepacket.localPanel.getBool("map_UserOption16", selected - 1);
                 checkBoxUserMasterUser.Checked = thepacket.localPanel.getBool("map_UserOption15", selected - 1);
                 checkBoxUserSelectiveDisarm.Checked = thepacket.localPanel.getBool("map_UserOption14", selected - 1);
                 checkBoxUserNightLock.Checked = thepacket.localPanel.getBool("map_UserOption13", selected - 1);
@@ -753,7 +753,7 @@ namespace MC16
             FileOpen(sender, e);
         }
 
-        private void toolStripMenuItem2_Click_1(object sender, EventArgs e)
+        private void hangUpToolStripMenuItem_Click(object sender, EventArgs e)
         {
             themodem.Hangup();
         }

@@ -27,7 +27,7 @@ namespace MC16
             thepacket = new PacketProcessor();
 
             // Hook up Packet layer with modem layer
-            themodem.OnModemRecievedHandler  += thepacket.OnDataReceived;
+            themodem.OnModemReceivedHandler  += thepacket.OnDataReceived;
             // Received bytes go from the modem to the packet layer, and outgoing packets go back
             // through ModemSend. Both links must exist before the port carries traffic.
             thepacket.OnPacketSendHandler    += themodem.ModemSend;
@@ -429,70 +429,68 @@ namespace MC16
             labelStatusPartitionD.Text = thepacket.localPanel.PartitionState(4);
 
             labelStateZone_1.Text = thepacket.localPanel.ZoneState(1);
-            this.panel1.BackColor = thepacket.localPanel.ZoneStateColour(1);
+            this.panelStateZone_1.BackColor = thepacket.localPanel.ZoneStateColour(1);
 
             labelStateZone_2.Text = thepacket.localPanel.ZoneState(2);
-            this.panel2.BackColor = thepacket.localPanel.ZoneStateColour(2);
+            this.panelStateZone_2.BackColor = thepacket.localPanel.ZoneStateColour(2);
 
             labelStateZone_3.Text = thepacket.localPanel.ZoneState(3);
-            this.panel3.BackColor = thepacket.localPanel.ZoneStateColour(3);
+            this.panelStateZone_3.BackColor = thepacket.localPanel.ZoneStateColour(3);
 
             labelStateZone_4.Text = thepacket.localPanel.ZoneState(4);
-            this.panel4.BackColor = thepacket.localPanel.ZoneStateColour(4);
+            this.panelStateZone_4.BackColor = thepacket.localPanel.ZoneStateColour(4);
 
             labelStateZone_5.Text = thepacket.localPanel.ZoneState(5);
-            this.panel5.BackColor = thepacket.localPanel.ZoneStateColour(5);
+            this.panelStateZone_5.BackColor = thepacket.localPanel.ZoneStateColour(5);
 
             labelStateZone_6.Text = thepacket.localPanel.ZoneState(6);
-            this.panel6.BackColor = thepacket.localPanel.ZoneStateColour(6);
+            this.panelStateZone_6.BackColor = thepacket.localPanel.ZoneStateColour(6);
 
             labelStateZone_7.Text = thepacket.localPanel.ZoneState(7);
-            this.panel7.BackColor = thepacket.localPanel.ZoneStateColour(7);
+            this.panelStateZone_7.BackColor = thepacket.localPanel.ZoneStateColour(7);
 
             labelStateZone_8.Text = thepacket.localPanel.ZoneState(8);
-            this.panel8.BackColor = thepacket.localPanel.ZoneStateColour(8);
+            this.panelStateZone_8.BackColor = thepacket.localPanel.ZoneStateColour(8);
 
             labelStateZone_9.Text = thepacket.localPanel.ZoneState(9);
-            this.panel9.BackColor = thepacket.localPanel.ZoneStateColour(9);
+            this.panelStateZone_9.BackColor = thepacket.localPanel.ZoneStateColour(9);
 
             labelStateZone_10.Text = thepacket.localPanel.ZoneState(10);
-            this.panel10.BackColor = thepacket.localPanel.ZoneStateColour(10);
+            this.panelStateZone_10.BackColor = thepacket.localPanel.ZoneStateColour(10);
 
             labelStateZone_11.Text = thepacket.localPanel.ZoneState(11);
-            this.panel11.BackColor = thepacket.localPanel.ZoneStateColour(11);
+            this.panelStateZone_11.BackColor = thepacket.localPanel.ZoneStateColour(11);
 
             labelStateZone_12.Text = thepacket.localPanel.ZoneState(12);
-            this.panel12.BackColor = thepacket.localPanel.ZoneStateColour(12);
+            this.panelStateZone_12.BackColor = thepacket.localPanel.ZoneStateColour(12);
 
             labelStateZone_13.Text = thepacket.localPanel.ZoneState(13);
-            this.panel13.BackColor = thepacket.localPanel.ZoneStateColour(13);
+            this.panelStateZone_13.BackColor = thepacket.localPanel.ZoneStateColour(13);
 
             labelStateZone_14.Text = thepacket.localPanel.ZoneState(14);
-            this.panel14.BackColor = thepacket.localPanel.ZoneStateColour(14);
+            this.panelStateZone_14.BackColor = thepacket.localPanel.ZoneStateColour(14);
 
             labelStateZone_15.Text = thepacket.localPanel.ZoneState(15);
-            this.panel15.BackColor = thepacket.localPanel.ZoneStateColour(15);
+            this.panelStateZone_15.BackColor = thepacket.localPanel.ZoneStateColour(15);
 
             labelStateZone_16.Text = thepacket.localPanel.ZoneState(16);
-            this.panel16.BackColor = thepacket.localPanel.ZoneStateColour(16);
+            this.panelStateZone_16.BackColor = thepacket.localPanel.ZoneStateColour(16);
 
 
-            // Output states use panel17 to panel21 as colour swatches, continuing on from the 16
-            // zone panels.
             labelStateOutput_1.Text = thepacket.localPanel.OutputState(1);
-            this.panel17.BackColor = thepacket.localPanel.OutputStateColour(1);
+            this.panelStateOutput_1.BackColor = thepacket.localPanel.OutputStateColour(1);
 
             labelStateOutput_2.Text = thepacket.localPanel.OutputState(2);
-            this.panel18.BackColor = thepacket.localPanel.OutputStateColour(2);
+            this.panelStateOutput_2.BackColor = thepacket.localPanel.OutputStateColour(2);
 
             labelStateOutput_3.Text = thepacket.localPanel.OutputState(3);
-            this.panel19.BackColor = thepacket.localPanel.OutputStateColour(3);
+            this.panelStateOutput_3.BackColor = thepacket.localPanel.OutputStateColour(3);
 
             labelStateOutput_4.Text = thepacket.localPanel.OutputState(4);
-            this.panel20.BackColor = thepacket.localPanel.OutputStateColour(4);
+            this.panelStateOutput_4.BackColor = thepacket.localPanel.OutputStateColour(4);
 
             labelStateOutput_5.Text = thepacket.localPanel.OutputState(5);
-            this.panel21.BackColor = thepacket.localPanel.OutputStateColour(5);
+            this.panelStateOutput_5.BackColor = thepacket.localPanel.OutputStateColour(5);
 
 
             labelSystemStatus.Text = thepacket.localPanel.SystemState();
@@ -774,7 +772,7 @@ namespace MC16
                 }
             }
 
-            foreach (Control mchild in groupBoxCIDSystemEvemts.Controls)
+            foreach (Control mchild in groupBoxCIDSystemEvents.Controls)
             {
                 mytab = (Control)mchild;
                 if (mytab.GetType().Name == "MaskedTextBox")
@@ -801,7 +799,7 @@ namespace MC16
             }
 
                 // F2 Report
-            foreach (Control mchild in groupBox42ZonEvents.Controls)
+            foreach (Control mchild in groupBox42ZoneEvents.Controls)
             {
                 mytab = (Control)mchild;
 
@@ -949,12 +947,12 @@ namespace MC16
             {
                 string str = "Zone "+ icount.ToString();
                 // The second argument is image index 0 for the row.
-                ListViewItem atrim = new ListViewItem(str, 0);
+                ListViewItem itm = new ListViewItem(str, 0);
                 // Tag holds the zone number as text, starting at 1. The label subitem starts out
                 // equal to the zone name.
-                atrim.Tag = icount.ToString();
-                atrim.SubItems.Add(str);
-                listViewZoneList.Items.Add(atrim);
+                itm.Tag = icount.ToString();
+                itm.SubItems.Add(str);
+                listViewZoneList.Items.Add(itm);
             }
         }
         #endregion 

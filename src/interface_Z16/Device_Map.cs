@@ -16,7 +16,7 @@ namespace interface_Z16
         /// These values are 48 to 51, which is Number_Users and the three after it. They look like
         /// slot numbers just past the real users, not memory offsets.
         /// </summary>
-        public const int User_Temporart = 48;
+        public const int User_Temporary = 48;
         public const int User_Keyswitch = 49;
         public const int User_AutoArm = 50;
         public const int User_QuickArm = 51;

@@ -34,9 +34,9 @@ namespace interface_Z16
             _tm = DateTime.Now;
 
         }
-        private event_item(byte fofoo)
+        private event_item(byte phone)
         {
-            _phone = fofoo;
+            _phone = phone;
 
         }
 
@@ -46,15 +46,15 @@ namespace interface_Z16
 
 
             // The value is read as a count of 2-second ticks. For example, a panel time of 95
-            // gives h = 95%30*2 = 10, which is the seconds part within the minute.
-            ushort h=System.Convert.ToUInt16 (_paneltime%30*2);
+            // gives seconds = 95%30*2 = 10, the seconds part within the minute.
+            ushort seconds=System.Convert.ToUInt16 (_paneltime%30*2);
             // For example, 95/30 = 3.
-            ushort s=System.Convert.ToUInt16(_paneltime / 30);
+            ushort minutes=System.Convert.ToUInt16(_paneltime / 30);
             
             // For example, 3/60 = 0.
-            ushort m=System.Convert.ToUInt16 (s/ 60);
-            //update seconds
-            s= System.Convert.ToUInt16(s % 60);
+            ushort hours=System.Convert.ToUInt16 (minutes/ 60);
+            //update minutes
+            minutes= System.Convert.ToUInt16(minutes % 60);
 
         }
 

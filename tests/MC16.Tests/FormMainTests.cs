@@ -331,7 +331,7 @@ namespace MC16.Tests
         {
             Start(Client());
             // Mono's MaskedTextBox raises no KeyPress: the box's own KeyPress handlers are called.
-            MaskedTextBox box = Controls(Get<GroupBox>("groupBox42ZonEvents")).OfType<MaskedTextBox>().First();
+            MaskedTextBox box = Controls(Get<GroupBox>("groupBox42ZoneEvents")).OfType<MaskedTextBox>().First();
             object key = typeof(Control).GetField("KeyPressEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             EventHandlerList events = (EventHandlerList)typeof(Component).GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
             // a hex digit goes in (a to f raised); anything else printable is dropped, not a backspace
@@ -357,7 +357,7 @@ namespace MC16.Tests
             Assert.Equal("Armed", Get<Label>("labelStatusPartitionB").Text);
             Assert.Equal("DISARM", Get<Button>("buttonPartitionArmingB").Text);
             Assert.Equal("Bypassed", Get<Label>("labelStateZone_5").Text);
-            Assert.Equal(Color.Orange, Get<Panel>("panel5").BackColor);
+            Assert.Equal(Color.Orange, Get<Panel>("panelStateZone_5").BackColor);
             Assert.Equal("On", Get<Label>("labelStateOutput_2").Text);
             Assert.Equal("Mains", Get<Label>("labelSystemStatus").Text);
             ListView history = Get<ListView>("listViewHistory");

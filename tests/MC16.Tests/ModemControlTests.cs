@@ -42,7 +42,7 @@ namespace MC16.Tests
             modem.PortName = link + "A";
             modem.OnModemStatusHandler += (s, m) => status.Add(m);
             modem.OnModemErrorHandler += (s, m) => error.Add(m);
-            modem.OnModemRecievedHandler += (s, m) => data.Add(m);
+            modem.OnModemReceivedHandler += (s, m) => data.Add(m);
         }
 
         public void Dispose()

@@ -13,9 +13,9 @@ namespace Utilities.Modem
     /// </summary>
     public class ModemControl
     {
-        public event ModemDataReceivedEventHandler OnModemRecievedHandler;
+        public event ModemDataReceivedEventHandler OnModemReceivedHandler;
         public event ModemErrorMessageEventHandler OnModemErrorHandler;
-        public event ModemStatusMesageEventHandler OnModemStatusHandler;
+        public event ModemStatusMessageEventHandler OnModemStatusHandler;
 
         public string PortName { get; set; }
         public string OkReplyString { get { return "OK"; } }
@@ -149,7 +149,7 @@ namespace Utilities.Modem
 
         private void Data(StringBuilder data)
         {
-            if (data.Length > 0 && OnModemRecievedHandler != null) OnModemRecievedHandler(this, data.ToString());
+            if (data.Length > 0 && OnModemReceivedHandler != null) OnModemReceivedHandler(this, data.ToString());
             data.Length = 0;
         }
 

@@ -8,5 +8,5 @@ namespace Utilities.Modem
     /// Carries error text from the modem layer to its listeners.
     /// </summary>
     public delegate void ModemErrorMessageEventHandler(object sender, string message);
-    public delegate void ModemStatusMesageEventHandler(object sender, string message);
+    public delegate void ModemStatusMessageEventHandler(object sender, string message);
 }

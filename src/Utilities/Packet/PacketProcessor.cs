@@ -31,7 +31,7 @@ namespace Utilities.Packet
         /// [3]=reply type, [4..]=payload. Bytes past 128 are dropped but still counted toward the
         /// frame.
         /// </summary>
-        private byte[] RecieveBuffer = new byte[128];
+        private byte[] ReceiveBuffer = new byte[128];
         private int ReceiveLength;
         private byte CrcReceive;
 
@@ -150,9 +150,9 @@ namespace Utilities.Packet
 
                 // Bytes past the buffer end are not stored, but ReceiveLength still counts them,
                 // so a frame longer than the buffer still ends and framing carries on.
-                if (ReceiveLength < RecieveBuffer.GetLength(0))
+                if (ReceiveLength < ReceiveBuffer.GetLength(0))
                 {
-                    RecieveBuffer[ReceiveLength] = chr;
+                    ReceiveBuffer[ReceiveLength] = chr;
                 }
                 ReceiveLength++;
 
@@ -160,17 +160,17 @@ namespace Utilities.Packet
                 // kept as a possible new first byte, so junk never holds up more than one byte.
                 if (ReceiveLength == 2)  // check characters 1 and 2
                 {
-                    if (RecieveBuffer[0] != 0x1B || RecieveBuffer[1] != 0x45)
+                    if (ReceiveBuffer[0] != 0x1B || ReceiveBuffer[1] != 0x45)
                     {
-                        RecieveBuffer[0] = RecieveBuffer[1];  // save in case it's the first of a pair
+                        ReceiveBuffer[0] = ReceiveBuffer[1];  // save in case it's the first of a pair
                         ReceiveLength = 1;
                     }
                     // This runs on the resync path too, but the stale value is replaced once the
                     // real header pair completes.
-                    CrcReceive = calcCrc(0, RecieveBuffer[0]);     // start crc at 0
-                    CrcReceive = calcCrc(CrcReceive, RecieveBuffer[1]);
+                    CrcReceive = calcCrc(0, ReceiveBuffer[0]);     // start crc at 0
+                    CrcReceive = calcCrc(CrcReceive, ReceiveBuffer[1]);
                 }
-                else if (ReceiveLength <= RecieveBuffer[2])          // received length is valid
+                else if (ReceiveLength <= ReceiveBuffer[2])          // received length is valid
                 {
                     CrcReceive = calcCrc(CrcReceive, chr);              // add this char to crc calcl
                 }
@@ -199,14 +199,14 @@ namespace Utilities.Packet
                         {
                             // Before signon, every frame is taken as the signon reply. 's' means
                             // accepted, and that queues the full panel read.
-                            if (RecieveBuffer[3] == 's')        // signon successful
+                            if (ReceiveBuffer[3] == 's')        // signon successful
                             {
                                 SignedIn = true;
                                 QueuePanelRead();
                             }
                             else                                // signon failed
                             {
-                                if (RecieveBuffer[3] == 'i')				// panel re initialized since we started
+                                if (ReceiveBuffer[3] == 'i')				// panel re initialized since we started
                                 {
                                     InitialState ^= 0xA559;		// start up state - important for data collection
                                     InitialState -= 0x50E;		// don't have to re-iniitalize it
@@ -224,7 +224,7 @@ namespace Utilities.Packet
                             {
                                 // A wrong reply type resends the same packet with no limit. The
                                 // early return skips SendPacket, so the queue waits.
-                                if (RecieveBuffer[3] != (char)currentPacket.ExpectedReply)	// wasn't what we were expecting
+                                if (ReceiveBuffer[3] != (char)currentPacket.ExpectedReply)	// wasn't what we were expecting
                                 {
                                     ResendPacket();								// so send again!
                                     return;
@@ -232,9 +232,9 @@ namespace Utilities.Packet
                                 currentPacket.ExpectedReply = 0;						// success - clear expected response
                             }
 
-                            if (RecieveBuffer[3] == 'i')						// if we receive an initialized response then
+                            if (ReceiveBuffer[3] == 'i')						// if we receive an initialized response then
                             {
-                                switch (RecieveBuffer[5])                               // check crash data
+                                switch (ReceiveBuffer[5])                               // check crash data
                                 {
                                     case 0:                                         // No reset or crash data
                                         break;
@@ -248,63 +248,63 @@ namespace Utilities.Packet
                             }
                             else                                                    // otherwise do command specific stuff
                             {
-                                switch ((char)RecieveBuffer[3])
+                                switch ((char)ReceiveBuffer[3])
                                 {
                                     case 's':                                       // not always looked for, but called first
 
                                         // if this is the status request then extract the needed fields
 
-                                        localPanel.panel_state_downloaded(RecieveBuffer);  //always need to do this!!!!
+                                        localPanel.panel_state_downloaded(ReceiveBuffer);  //always need to do this!!!!
                                         if (OnPanelMessage != null)
                                             OnPanelMessage(this, new PacketMessageArgs(PanelMessage.PanelStatusReceived));
                                         if (OnPanelStateReceivedHandler != null)
                                         {
                                             // The handler gets a copy, so it can keep the data
                                             // while the receive buffer is overwritten.
-                                            byte[] tmpBuffer = new byte[RecieveBuffer.GetLength(0)];
-                                            RecieveBuffer.CopyTo(tmpBuffer, 0);
+                                            byte[] tmpBuffer = new byte[ReceiveBuffer.GetLength(0)];
+                                            ReceiveBuffer.CopyTo(tmpBuffer, 0);
                                             OnPanelStateReceivedHandler(this, tmpBuffer);
                                         }
                                         // Bytes 9..10 form a big-endian 16-bit value. For example,
                                         // 0x01,0x02 gives 258.
-                                        UInt16 ver = (UInt16)(RecieveBuffer[9] * 256 + RecieveBuffer[10]);
+                                        UInt16 ver = (UInt16)(ReceiveBuffer[9] * 256 + ReceiveBuffer[10]);
                                         break;
 
                                     case 't':                                       // not always checked, but read first if needed
 
                                         // extract the time into the local panel
-                                        localPanel.panel_Time = (UInt16)(RecieveBuffer[4] * 256 + RecieveBuffer[5]);
-                                        localPanel.panel_Day = (UInt16)(RecieveBuffer[6] * 256 + RecieveBuffer[7]);
+                                        localPanel.panel_Time = (UInt16)(ReceiveBuffer[4] * 256 + ReceiveBuffer[5]);
+                                        localPanel.panel_Day = (UInt16)(ReceiveBuffer[6] * 256 + ReceiveBuffer[7]);
 
                                         if (OnPanelMessage != null)
                                             OnPanelMessage(this, new PacketMessageArgs(PanelMessage.PanelTimeDateReceived));
                                         break;
 
                                     case 'c':
-                                        int startAddress = RecieveBuffer[4] * 256 + RecieveBuffer[5];
-                                        int blockLength = RecieveBuffer[6] * 256 + RecieveBuffer[7];
+                                        int startAddress = ReceiveBuffer[4] * 256 + ReceiveBuffer[5];
+                                        int blockLength = ReceiveBuffer[6] * 256 + ReceiveBuffer[7];
                                         // Stops config_downloaded_block from reading past the
                                         // 128-byte buffer. The payload starts at offset 8.
-                                        if (8 + blockLength > RecieveBuffer.GetLength(0)) // block must lie within the received data
+                                        if (8 + blockLength > ReceiveBuffer.GetLength(0)) // block must lie within the received data
                                             break;
                                         // These address and length pairs must match what
                                         // QueuePanelRead asks for, or the blocks fall into the
                                         // event-log or base-memory branches.
                                         if (startAddress == 2378 && blockLength == 34) // recall buffer case
                                         {
-                                            localPanel.config_downloaded_block(RecieveBuffer, 8, startAddress, blockLength);
+                                            localPanel.config_downloaded_block(ReceiveBuffer, 8, startAddress, blockLength);
                                             if (OnPanelMessage != null)
                                                 OnPanelMessage(this, new PacketMessageArgs(PanelMessage.PanelRecallLoaded));
                                         }
                                         else if (startAddress == 746 && blockLength == 32) // remote status case
                                         {
-                                            localPanel.config_downloaded_block(RecieveBuffer, 8, startAddress, blockLength);
+                                            localPanel.config_downloaded_block(ReceiveBuffer, 8, startAddress, blockLength);
                                             if (OnPanelMessage != null)
                                                 OnPanelMessage(this, new PacketMessageArgs(PanelMessage.PanelStatusLoaded));
                                         }
                                         else if (startAddress >= 778 && startAddress <= 2378)
                                         {
-                                            localPanel.config_downloaded_block(RecieveBuffer, 8, startAddress, blockLength);
+                                            localPanel.config_downloaded_block(ReceiveBuffer, 8, startAddress, blockLength);
                                             Trace.WriteLine(String.Format("EventQ---> Start {0} size {1}", startAddress, blockLength));
 
                                             // The last event block ends at 2378. For example, a
@@ -332,7 +332,7 @@ namespace Utilities.Packet
                                         else
                                         {
                                             // this is base memory
-                                            localPanel.config_downloaded_block(RecieveBuffer, 8, startAddress, blockLength);
+                                            localPanel.config_downloaded_block(ReceiveBuffer, 8, startAddress, blockLength);
                                             Trace.WriteLine(String.Format("Config---> Start {0} size {1}", startAddress, blockLength));
                                             if (OnPanelMessage != null)
                                             {
