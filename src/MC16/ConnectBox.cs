@@ -28,14 +28,11 @@ namespace MC16
         {
             InitializeComponent();
 
-            string portname;
-
             string[] portNames = SerialPort.GetPortNames();
 
             for (int i = 0; i < portNames.Length; i++)
             {
-                portname = portNames[i];
-                comboBoxModemPort.Items.Add(portname);
+                comboBoxModemPort.Items.Add(portNames[i]);
             }
 
             //default to last port

@@ -49,10 +49,7 @@ namespace MC16
 
         private void textBoxZoneName_Leave(object sender, EventArgs e)
         {
-            ListView.SelectedListViewItemCollection listViewItems;
-
-            listViewItems = this.listViewZoneList.SelectedItems;
-            foreach (ListViewItem itm in listViewItems)
+            foreach (ListViewItem itm in this.listViewZoneList.SelectedItems)
             {
                 // Only the list text changes here; the name is not written into the panel image.
                 itm.SubItems[1].Text = this.textBoxZoneName.Text;
@@ -97,7 +94,7 @@ namespace MC16
         }
 
         private void enableEdits(bool doEnable) {
-            this.enableEdits((Control)this.MainTabControl, doEnable);
+            this.enableEdits(this.MainTabControl, doEnable);
             this.toolStripButtonDownload.Visible = doEnable;
             this.toolStripButtonDownload.Enabled = doEnable;
             this.zoneBypassToolStripMenuItem.Enabled = doEnable;
@@ -238,7 +235,6 @@ namespace MC16
             // focus is not packed back.
             if (tbx.Focused == true)
             {
-                String s = tbx.Text;
                 this.thepacket.localPanel.packCidByte(tbx.Tag.ToString(), tbx.Text);
             }
         }
@@ -249,7 +245,6 @@ namespace MC16
 
             if (tbx.Focused == true)
             {
-                String s = tbx.Text;
                 this.thepacket.localPanel.packNibble(tbx.Tag.ToString(), tbx.Text);
             }
         }

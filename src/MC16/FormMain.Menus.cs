@@ -451,11 +451,9 @@ namespace MC16
                         char[] crlf = { '\r', '\n' };
                         xm.ReadToFollowing("Client_Notes");
                         textBoxClientNotes.AcceptsReturn = true;
-                        string s = xm.ReadString();
                         // Splitting on both CR and LF leaves an empty line between the halves of each
                         // CRLF pair.
-                        string[] linez = s.Split(crlf);
-                        textBoxClientNotes.Lines = linez;
+                        textBoxClientNotes.Lines = xm.ReadString().Split(crlf);
                     }
                     catch
                     {

@@ -64,20 +64,13 @@ namespace MC16
         private string getHistoryEvent(int item)
         {
             int mcode;          // Major Event code read from panel.
-            int codespecific;   // 2nd byte event information.
-            int eventarea;      // Partition which reported the event.
-            int timeactlow;     // 1st byte Time/Activation info
 
             string tmsg;
-            string mapevent = string.Empty;
 
-            // Each history entry takes 16 bytes of eventq_image, and this method reads bytes 1 to
-            // 4 of it. For example, item 3 reads bytes 49 to 52. Item must stay below
+            // Each history entry takes 16 bytes of eventq_image, and this method reads byte 1 of
+            // it. For example, item 3 reads byte 49. Item must stay below
             // eventq_image.Length / 16, or the read throws.
             mcode        = thepacket.localPanel.eventq_image[16 * item + 1];  // Major Event Code.
-            codespecific = thepacket.localPanel.eventq_image[16 * item + 2];  // Event specific in LSN, can be Zone Number.
-            eventarea    = thepacket.localPanel.eventq_image[16 * item + 3];  // Area of the event in LSN.
-            timeactlow   = thepacket.localPanel.eventq_image[16 * item + 4];  // Time stamp & Zone Activation informmation.
 
             // Code 0 marks an empty slot and returns string.Empty, which updateHistoryDisplay uses
             // to skip the row. Codes above 47 fall to the default and still produce a row reading
@@ -85,7 +78,7 @@ namespace MC16
             switch (mcode)
             {
                 case 0:  /* Empty */
-                    return mapevent;
+                    return string.Empty;
                 case 1:
                     tmsg = " Zone Alarm";
                     break;
@@ -232,8 +225,7 @@ namespace MC16
                     break;
             }
 
-            mapevent = tmsg;
-            return mapevent;
+            return tmsg;
         }
 
         private string getEventParameter(int item)
@@ -241,7 +233,6 @@ namespace MC16
             int mcode;          // Major Event code read from panel.
             int codespecific;   // 2nd byte event information.
             int eventarea;      // Partition which reported the event.
-            int timeactlow;     // 1st byte Time/Activation info
 
             string retmsg = string.Empty;
 
@@ -250,7 +241,6 @@ namespace MC16
             mcode = thepacket.localPanel.eventq_image[16 * item + 1];  // Major Event Code.
             codespecific = thepacket.localPanel.eventq_image[16 * item + 2];  // Event specific in LSN, can be Zone Number.
             eventarea = thepacket.localPanel.eventq_image[16 * item + 3];  // Area of the event in LSN.
-            timeactlow = thepacket.localPanel.eventq_image[16 * item + 4];  // Time stamp & Zone Activation informmation.
 
             // List events.
             switch (eventarea)
@@ -734,15 +724,12 @@ namespace MC16
             checkBoxPhonePartitionD6.Checked = thepacket.localPanel.getBool("map_Phone6_Areas3");
 
             // CID Format
-            Control mytab;
-
             // CID Boxes.
             foreach (Control mchild in groupBoxCIDZoneCodes.Controls)
             {
-                mytab = (Control)mchild;
-                if (mytab.GetType().Name == "MaskedTextBox")
+                if (mchild.GetType().Name == "MaskedTextBox")
                 {
-                    MaskedTextBox mmask = (MaskedTextBox)mytab;
+                    MaskedTextBox mmask = (MaskedTextBox)mchild;
                     // The first character of the mask is put before the hex byte, so the box's
                     // fixed leading character is kept when Text is set.
                     mmask.Text = mmask.Mask[0] + thepacket.localPanel.getHexByte(mmask.Tag.ToString());
@@ -752,10 +739,9 @@ namespace MC16
 
             foreach (Control mchild in groupBoxCIDUser.Controls)
             {
-                mytab = (Control)mchild;
-                if (mytab.GetType().Name == "MaskedTextBox")
+                if (mchild.GetType().Name == "MaskedTextBox")
                 {
-                    MaskedTextBox mmask = (MaskedTextBox)mytab;
+                    MaskedTextBox mmask = (MaskedTextBox)mchild;
                     mmask.Text = mmask.Mask[0] + thepacket.localPanel.getHexByte(mmask.Tag.ToString());
 
                 }
@@ -763,10 +749,9 @@ namespace MC16
 
             foreach (Control mchild in groupBoxCIDOpenClose.Controls)
             {
-                mytab = (Control)mchild;
-                if (mytab.GetType().Name == "MaskedTextBox")
+                if (mchild.GetType().Name == "MaskedTextBox")
                 {
-                    MaskedTextBox mmask = (MaskedTextBox)mytab;
+                    MaskedTextBox mmask = (MaskedTextBox)mchild;
                     mmask.Text = mmask.Mask[0] + thepacket.localPanel.getHexByte(mmask.Tag.ToString());
 
                 }
@@ -774,38 +759,28 @@ namespace MC16
 
             foreach (Control mchild in groupBoxCIDSystemEvents.Controls)
             {
-                mytab = (Control)mchild;
-                if (mytab.GetType().Name == "MaskedTextBox")
+                if (mchild.GetType().Name == "MaskedTextBox")
                 {
-                    MaskedTextBox mmask = (MaskedTextBox)mytab;
+                    MaskedTextBox mmask = (MaskedTextBox)mchild;
                     mmask.Text = mmask.Mask[0] + thepacket.localPanel.getHexByte(mmask.Tag.ToString());
                 }
             }
 
             foreach (Control mchild in groupBoxCIDZoneEvents.Controls)
             {
-                mytab = (Control)mchild;
-
-                if (mytab.GetType().Name == "MaskedTextBox")
+                if (mchild.GetType().Name == "MaskedTextBox")
                 {
-                    MaskedTextBox mmask = (MaskedTextBox)mytab;
-                    // This does the same as the other CID boxes, building the leading mask
-                    // character and the hex byte as a string in two steps.
-                    string str = mmask.Mask[0].ToString();
-
-                    str += thepacket.localPanel.getHexByte(mmask.Tag.ToString());
-                    mmask.Text = str;
+                    MaskedTextBox mmask = (MaskedTextBox)mchild;
+                    mmask.Text = mmask.Mask[0] + thepacket.localPanel.getHexByte(mmask.Tag.ToString());
                 }
             }
 
                 // F2 Report
             foreach (Control mchild in groupBox42ZoneEvents.Controls)
             {
-                mytab = (Control)mchild;
-
-                if (mytab.GetType().Name == "MaskedTextBox")
+                if (mchild.GetType().Name == "MaskedTextBox")
                 {
-                    MaskedTextBox mmask = (MaskedTextBox)mytab;
+                    MaskedTextBox mmask = (MaskedTextBox)mchild;
                     string rbyte;
 
                     // A one-character mask reads a single hex nibble here, while longer masks read
@@ -821,11 +796,9 @@ namespace MC16
       
             foreach (Control mchild in groupBox42UserEvents.Controls)
             {
-                mytab = (Control)mchild;
-
-                if (mytab.GetType().Name == "MaskedTextBox")
+                if (mchild.GetType().Name == "MaskedTextBox")
                 {
-                    MaskedTextBox mmask = (MaskedTextBox)mytab;
+                    MaskedTextBox mmask = (MaskedTextBox)mchild;
                     string rbyte;
 
                     rbyte = thepacket.localPanel.getHexByte(mmask.Tag.ToString());
@@ -841,11 +814,9 @@ namespace MC16
       
             foreach (Control mchild in groupBox42OpenCloseEvents.Controls)
             {
-                mytab = (Control)mchild;
-
-                if (mytab.GetType().Name == "MaskedTextBox")
+                if (mchild.GetType().Name == "MaskedTextBox")
                 {
-                    MaskedTextBox mmask = (MaskedTextBox)mytab;
+                    MaskedTextBox mmask = (MaskedTextBox)mchild;
                     string rbyte;
 
                     if (mmask.Mask.Length < 2)
@@ -859,11 +830,9 @@ namespace MC16
       
             foreach (Control mchild in groupBox42SystemEvents.Controls)
             {
-                mytab = (Control)mchild;
-
-                if (mytab.GetType().Name == "MaskedTextBox")
+                if (mchild.GetType().Name == "MaskedTextBox")
                 {
-                    MaskedTextBox mmask = (MaskedTextBox)mytab;
+                    MaskedTextBox mmask = (MaskedTextBox)mchild;
                     string rbyte;
 
                     if (mmask.Mask.Length < 2)
@@ -878,11 +847,9 @@ namespace MC16
             
             foreach (Control mchild in groupBox42ZoneAlarms.Controls)
             {
-                mytab = (Control)mchild;
-
-                if (mytab.GetType().Name == "MaskedTextBox")
+                if (mchild.GetType().Name == "MaskedTextBox")
                 {
-                    MaskedTextBox mmask = (MaskedTextBox)mytab;
+                    MaskedTextBox mmask = (MaskedTextBox)mchild;
                     string rbyte;
 
                     rbyte = thepacket.localPanel.getHexByte(mmask.Tag.ToString());

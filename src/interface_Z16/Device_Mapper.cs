@@ -418,8 +418,7 @@ namespace interface_Z16
         {
             // An unknown key throws KeyNotFoundException, and a null key throws
             // ArgumentNullException. There is no fallback offset.
-            ushort rc = Dic[key];
-            return rc;
+            return Dic[key];
         }
 
 

@@ -95,7 +95,7 @@ namespace Utilities.Modem
         /// </summary>
         public void ModemSend(object sender, byte[] packet)
         {
-            port.Write(packet, 0, Math.Min((int)packet[2], packet.Length));
+            port.Write(packet, 0, Math.Min(packet[2], packet.Length));
         }
 
         private void Read(object o)

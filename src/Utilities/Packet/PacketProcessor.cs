@@ -110,7 +110,7 @@ namespace Utilities.Packet
             byte polynom = 0x8C;
             do
             {
-                byte tmp = (byte)((crc ^ data) & (byte)0x01);
+                byte tmp = (byte)((crc ^ data) & 0x01);
                 data >>= 1;
                 crc >>= 1;
                 if (tmp != 0)
@@ -181,13 +181,6 @@ namespace Utilities.Packet
                     // compared.
                     if (CrcReceive == chr)             // if crc checks out then look at packet more carefully
                     {
-                        int LogLen = ReceiveLength;
-                        if (LogLen > 10) LogLen = 10;
-                        int j = 0;
-                        while (j < LogLen)
-                        {
-                            j++;
-                        }
                         // Reset before dispatch so the next frame can start, even if a handler
                         // below returns early.
                         ReceiveLength = 0;
@@ -224,7 +217,7 @@ namespace Utilities.Packet
                             {
                                 // A wrong reply type resends the same packet with no limit. The
                                 // early return skips SendPacket, so the queue waits.
-                                if (ReceiveBuffer[3] != (char)currentPacket.ExpectedReply)	// wasn't what we were expecting
+                                if (ReceiveBuffer[3] != currentPacket.ExpectedReply)	// wasn't what we were expecting
                                 {
                                     ResendPacket();								// so send again!
                                     return;
@@ -265,9 +258,6 @@ namespace Utilities.Packet
                                             ReceiveBuffer.CopyTo(tmpBuffer, 0);
                                             OnPanelStateReceivedHandler(this, tmpBuffer);
                                         }
-                                        // Bytes 9..10 form a big-endian 16-bit value. For example,
-                                        // 0x01,0x02 gives 258.
-                                        UInt16 ver = (UInt16)(ReceiveBuffer[9] * 256 + ReceiveBuffer[10]);
                                         break;
 
                                     case 't':                                       // not always checked, but read first if needed
@@ -316,11 +306,7 @@ namespace Utilities.Packet
                                             {
                                                 if (startAddress + blockLength >= 2378)
                                                 {
-                                                    if (OnPanelMessage != null)
-                                                    {
-                                                        PacketMessageArgs e = new PacketMessageArgs(PanelMessage.PanelEventsLoaded);
-                                                        OnPanelMessage(this, e);
-                                                    }
+                                                    OnPanelMessage(this, new PacketMessageArgs(PanelMessage.PanelEventsLoaded));
                                                 }
                                                 else
                                                 {
@@ -597,8 +583,8 @@ namespace Utilities.Packet
 
             tmpPacket[2] = 0x07;
             tmpPacket[3] = (byte)'o';
-            tmpPacket[4] = (byte)reqOn;
-            tmpPacket[5] = (byte)reqOff;
+            tmpPacket[4] = reqOn;
+            tmpPacket[5] = reqOff;
             tmpPacket[6] = 0;
 
             // no local panel image needs to be kept because the result is confirmed by the response
@@ -730,7 +716,7 @@ namespace Utilities.Packet
             byte polynom = 0x8C;
             do
             {
-                byte tmp = (byte)((byte)(crc ^ data) & (byte)0x01);
+                byte tmp = (byte)((crc ^ data) & 0x01);
                 data >>= 1;
                 crc >>= 1;
                 if (tmp != 0)
