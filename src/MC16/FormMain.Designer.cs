@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using interface_Z16;
 
 namespace MC16
 {
@@ -382,7 +383,7 @@ namespace MC16
             // Contact ID
             p = Page("Contact ID");
             this.groupBoxCIDZoneCodes = Group(p, "Zone codes", 6, 6, 270, 230);
-            for (int z = 1; z <= 16; z++)
+            for (int z = 1; z <= Device_Map.Number_Zones; z++)
             {
                 Caption(groupBoxCIDZoneCodes, "Zone " + z, 10 + 130 * ((z - 1) / 8), 22 + 25 * ((z - 1) % 8));
                 Box(groupBoxCIDZoneCodes, Cid, "map_CidZone" + z, 70 + 130 * ((z - 1) / 8), 19 + 25 * ((z - 1) % 8), null, maskedTextBoxCID_TextChanged);
@@ -405,7 +406,7 @@ namespace MC16
                 "BatteryFailure", "AuxPowerFault", "AlarmOutFault", "InstallerCodeEntered", "ClockAdjusted", "RestoreLineFailure", "RestoreCommsFailure", "RestoreMainsFailure",
                 "RestoreBatteryFailure", "RestoreAuxPowerFault", "RestoreAlarmOutFault", "EndMarker");
             this.groupBox42ZoneAlarms = Group(p, "Zone alarm / restore digits", 6, 337, 640, 150);
-            for (int z = 1; z <= 16; z++)
+            for (int z = 1; z <= Device_Map.Number_Zones; z++)
             {
                 int x = 10 + 155 * ((z - 1) / 4), y = 40 + 25 * ((z - 1) % 4);
                 if (z % 4 == 1) Caption(groupBox42ZoneAlarms, "Alarm Restore", x + 50, 20);

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Xml;
+using interface_Z16;
 
 namespace MC16
 {
@@ -34,7 +35,7 @@ namespace MC16
             xm.ReadToFollowing("Zone_Names");
             xm.Read();
 
-            for (int x = 1; x <= 16; x++)
+            for (int x = 1; x <= Device_Map.Number_Zones; x++)
             {
                 string sx = "Zone " + x.ToString();
                 ListViewItem itm = new ListViewItem(sx, 0);
@@ -68,7 +69,7 @@ namespace MC16
             listViewUserList.Sorting = SortOrder.None;
             listViewUserList.Columns.Add("User", 100, HorizontalAlignment.Left);
             listViewUserList.Columns.Add("Name", -2, HorizontalAlignment.Left);
-            for (int y = 1; y <= 48; y++)
+            for (int y = 1; y <= Device_Map.Number_Users; y++)
             {
                 string sx = "User " + y.ToString();
                 ListViewItem itm = new ListViewItem(sx, 0);
@@ -98,7 +99,7 @@ namespace MC16
             xm.ReadToFollowing("User_Names");
             xm.Read();
 
-            for (int y = 1; y <= 48; y++)
+            for (int y = 1; y <= Device_Map.Number_Users; y++)
             {
                 string sx = "User " + y.ToString();
                 ListViewItem itm = new ListViewItem(sx, 0);
@@ -138,7 +139,7 @@ namespace MC16
 
             // Item 1 is the siren and the rest shift down by one, matching
             // loadOutputList(XmlReader).
-            for (int y = 1; y <= 5; y++)
+            for (int y = 1; y <= Device_Map.Number_Outputs; y++)
             {
                 string sx;
                 if (y == 1) sx = "Siren Output";
@@ -170,7 +171,7 @@ namespace MC16
             xm.ReadToFollowing("Output_Names");
             xm.Read();
 
-            for (int y = 1; y <= 5; y++)
+            for (int y = 1; y <= Device_Map.Number_Outputs; y++)
             {
                 string sx;
                 if (y == 1) sx = "Siren Output";
@@ -857,14 +858,14 @@ namespace MC16
             FormZoneBypass myform = new FormZoneBypass();
             try
             {
-                for (int zone = 1; zone <= 16; zone++)
+                for (int zone = 1; zone <= Device_Map.Number_Zones; zone++)
                 {
                     myform.SetZone(zone, "Zone " + zone.ToString(), thepacket.localPanel.isZoneBypassed(zone));
                 }
                 DialogResult result = myform.ShowDialog();
                 if (result == DialogResult.OK)
                 {
-                    for (int zone = 1; zone <= 16; zone++)
+                    for (int zone = 1; zone <= Device_Map.Number_Zones; zone++)
                     {
                         if (myform.GetZoneBypassed(zone) != thepacket.localPanel.isZoneBypassed(zone))
                         {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
+using interface_Z16;
 using Utilities.Modem;
 using Utilities.Packet;
 
@@ -272,7 +273,7 @@ namespace MC16
                     // Zone events map codespecific 1 to 16 onto rows 0 to 15 of listViewZoneList,
                     // so loadZoneList must already have run. With fewer rows, the indexing throws.
                     // A zone number outside 1 to 16 gives a single space instead of a name.
-                    if ( codespecific >= 1 && codespecific <= 16 )
+                    if ( codespecific >= 1 && codespecific <= Device_Map.Number_Zones )
                     {
                         if (listViewZoneList.Items[codespecific-1].SubItems[1].Text != listViewZoneList.Items[codespecific-1].Text)
                             retmsg = retmsg + " " + listViewZoneList.Items[codespecific-1].Text;
@@ -388,7 +389,7 @@ namespace MC16
 
             // This walks 100 entries, so eventq_image must hold at least 1600 bytes for
             // getHistoryEvent to stay in range.
-            for (ushort ictr = 0; ictr < 100; ictr++ )
+            for (ushort ictr = 0; ictr < Device_Map.Number_Events; ictr++ )
             {
                 string evtmsg = getHistoryEvent(ictr);
                 
@@ -910,7 +911,7 @@ namespace MC16
             // A width of -2 makes the Label column fill the remaining width of the list view.
             listViewZoneList.Columns.Add("Label", -2, HorizontalAlignment.Left);
 
-            for (int icount = 1; icount<=16; icount++)
+            for (int icount = 1; icount<=Device_Map.Number_Zones; icount++)
             {
                 string str = "Zone "+ icount.ToString();
                 // The second argument is image index 0 for the row.

@@ -34,7 +34,7 @@ namespace MC16
             // 
             // checkBoxZones: two columns of eight zones
             // 
-            for (int i = 0; i < 16; i++)
+            for (int i = 0; i < interface_Z16.Device_Map.Number_Zones; i++)
             {
                 this.checkBoxZones[i] = new System.Windows.Forms.CheckBox();
                 this.checkBoxZones[i].Location = new System.Drawing.Point(12 + (i / 8) * 150, 12 + (i % 8) * 25);
@@ -78,7 +78,7 @@ namespace MC16
 
         #endregion
 
-        private System.Windows.Forms.CheckBox[] checkBoxZones = new System.Windows.Forms.CheckBox[16];
+        private System.Windows.Forms.CheckBox[] checkBoxZones = new System.Windows.Forms.CheckBox[interface_Z16.Device_Map.Number_Zones];
         private System.Windows.Forms.Button buttonOK;
         private System.Windows.Forms.Button buttonCancel;
     }

@@ -15,6 +15,7 @@ using System.Collections.Generic;
 using System.IO.Ports;
 using System.Linq;
 using System.Diagnostics;
+using interface_Z16;
 
 
 namespace Utilities.Packet
@@ -280,19 +281,19 @@ namespace Utilities.Packet
                                         // These address and length pairs must match what
                                         // QueuePanelRead asks for, or the blocks fall into the
                                         // event-log or base-memory branches.
-                                        if (startAddress == 2378 && blockLength == 34) // recall buffer case
+                                        if (startAddress == Device_Map.recall_start && blockLength == Device_Map.recall_size) // recall buffer case
                                         {
                                             localPanel.config_downloaded_block(ReceiveBuffer, 8, startAddress, blockLength);
                                             if (OnPanelMessage != null)
                                                 OnPanelMessage(this, new PacketMessageArgs(PanelMessage.PanelRecallLoaded));
                                         }
-                                        else if (startAddress == 746 && blockLength == 32) // remote status case
+                                        else if (startAddress == Device_Map.status_start && blockLength == Device_Map.status_size) // remote status case
                                         {
                                             localPanel.config_downloaded_block(ReceiveBuffer, 8, startAddress, blockLength);
                                             if (OnPanelMessage != null)
                                                 OnPanelMessage(this, new PacketMessageArgs(PanelMessage.PanelStatusLoaded));
                                         }
-                                        else if (startAddress >= 778 && startAddress <= 2378)
+                                        else if (startAddress >= Device_Map.eventq_start && startAddress <= Device_Map.recall_start)
                                         {
                                             localPanel.config_downloaded_block(ReceiveBuffer, 8, startAddress, blockLength);
                                             Trace.WriteLine(String.Format("EventQ---> Start {0} size {1}", startAddress, blockLength));
@@ -300,11 +301,11 @@ namespace Utilities.Packet
                                             // The last event block ends at 2378. For example, a
                                             // start of 2368 with length 10 reaches 2378, which
                                             // marks the log as complete and stamps the time.
-                                            if (startAddress + blockLength >= 2378)
+                                            if (startAddress + blockLength >= Device_Map.recall_start)
                                                 localPanel.eventq_stamp = DateTime.Now;
                                             if (OnPanelMessage != null)
                                             {
-                                                if (startAddress + blockLength >= 2378)
+                                                if (startAddress + blockLength >= Device_Map.recall_start)
                                                 {
                                                     OnPanelMessage(this, new PacketMessageArgs(PanelMessage.PanelEventsLoaded));
                                                 }
@@ -384,16 +385,16 @@ namespace Utilities.Packet
         private void QueuePanelRead()
         {
             // first the status area
-            SendConfigRead(746, 32);            // 746 --> status memory (32 bytes)
+            SendConfigRead(Device_Map.status_start, Device_Map.status_size);   // status memory
 
             // then the base panel memory
             int i = 0;
             int blocksize;
             // Base memory 0..730 is read in blocks of at most 64 bytes, so eleven reads of 64 and
             // one of 27.
-            while (i < 731)
+            while (i < Device_Map.config_size)
             {
-                blocksize = 731 - i;
+                blocksize = Device_Map.config_size - i;
                 if (blocksize > 64) blocksize = 64;
                 SendConfigRead(i, blocksize);
                 i += blocksize;
@@ -403,22 +404,22 @@ namespace Utilities.Packet
 
             // Addresses 731..745 are never read. This loop starts where the status area read at
             // the top also starts.
-            i = 746;        // skip over tested outputs this shouldn't exist on much less be editable
-            while (i < 778)
+            i = Device_Map.status_start;        // skip over tested outputs this shouldn't exist on much less be editable
+            while (i < Device_Map.eventq_start)
             {
-                blocksize = 778 - i;
+                blocksize = Device_Map.eventq_start - i;
                 if (blocksize > 64) blocksize = 64;
                 SendConfigRead(i, blocksize);
                 i += blocksize;
             }
 
             // then the recall buffer
-            i = 2378;
+            i = Device_Map.recall_start;
             // The recall buffer 2378..2411 is read as one 34-byte block, which matches the recall
             // check in the 'c' handler.
-            while (i < 2412)
+            while (i < Device_Map.map_EndImage)
             {
-                blocksize = 2412 - i;
+                blocksize = Device_Map.map_EndImage - i;
                 if (blocksize > 64) blocksize = 64;
                 SendConfigRead(i, blocksize);
                 i += blocksize;
@@ -426,12 +427,12 @@ namespace Utilities.Packet
 
 
             // then the event log memory
-            i = 778;
+            i = Device_Map.eventq_start;
             // The event log is read last, so the load percentage moves after the config has
             // finished.
-            while (i < 2378)
+            while (i < Device_Map.recall_start)
             {
-                blocksize = 2378 - i;
+                blocksize = Device_Map.recall_start - i;
                 if (blocksize > 64) blocksize = 64;
                 SendConfigRead(i, blocksize);
                 i += blocksize;
