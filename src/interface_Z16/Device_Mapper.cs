@@ -21,9 +21,9 @@ namespace interface_Z16
             // The four area bytes for zones sit at offsets 0 to 3. Each later field must not
             // overlap a range that a group like this occupies.
             Dic.Add("map_ZoneAreas0", 0);
-            Dic.Add("map_ZoneAreas1", 0x1);
-            Dic.Add("map_ZoneAreas2", 0x00002);
-            Dic.Add("map_ZoneAreas3", 0x00003);
+            Dic.Add("map_ZoneAreas1", 1);
+            Dic.Add("map_ZoneAreas2", 2);
+            Dic.Add("map_ZoneAreas3", 3);
             // Numbered option groups are stored as the base offset with the bit or byte index
             // appended as a decimal digit. For example, 16 with index 0 gives 160 and 16 with
             // index 7 gives 167. Callers must split off the last digit to get the real offset, and
@@ -183,12 +183,11 @@ namespace interface_Z16
             Dic.Add("map_KnockMode", 423);
             Dic.Add("map_KnockTime", 424);
             Dic.Add("map_Debounce_Time", 425);
-            // CustomKeyArm is written in hex as 0x1BD, which is 445. It is listed out of order,
-            // between F3 at 443 and Panic at 444.
+            // CustomKeyArm at 445 is listed out of order, between F3 at 443 and Panic at 444.
             Dic.Add("map_CustomKeyF1", 441);
             Dic.Add("map_CustomKeyF2", 442);
             Dic.Add("map_CustomKeyF3", 443);
-            Dic.Add("map_CustomKeyArm", 0x000001BD);
+            Dic.Add("map_CustomKeyArm", 445);
             Dic.Add("map_CustomKeyPanic", 444);
             Dic.Add("map_DialMode", 446);
             // The suffix scheme also covers three-digit bases here. 447 with index 0 gives 4470,
@@ -358,8 +357,7 @@ namespace interface_Z16
             Dic.Add("map_D42Codes_Ev_RestoreShutdown", 634);
             Dic.Add("map_D42Codes_Ev_RestoreZone24Hr", 635);
             Dic.Add("map_D42Codes_Ev_RestoreLineFailure", 636);
-            // 0x27D is 637 written in hex, so it keeps the block contiguous between 636 and 638.
-            Dic.Add("map_D42Codes_Ev_RestoreCommsFailure", 0x0000027D);
+            Dic.Add("map_D42Codes_Ev_RestoreCommsFailure", 637);
             Dic.Add("map_D42Codes_Ev_RestoreMainsFailure", 638);
             Dic.Add("map_D42Codes_Ev_RestoreBatteryFailure", 639);
             Dic.Add("map_D42Codes_Ev_RestoreAuxPowerFault", 640);
