@@ -299,7 +299,8 @@ namespace PanelStandIn
         }
 
         /// <summary>
-        /// Records an event in the next slot of the ring of 100 (DESIGN.md "Event record").
+        /// Records an event in the next slot of the ring of 100: [1] code, [2] zone or user, [3] area,
+        /// [4..5] ticks, [6..7] day.
         /// </summary>
         static string Event(int code, string name, int zone, int area)
         {

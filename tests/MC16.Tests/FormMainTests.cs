@@ -14,8 +14,8 @@ using Xunit;
 namespace MC16.Tests
 {
     /// <summary>
-    /// Every job through FormMain as the program joins it: its menus, buttons and fields, with
-    /// dialogs answered as a user would, and the panel stand-in on a line pair of the test's own.
+    /// FormMain as the program joins it: its menus, buttons and fields, with dialogs answered as
+    /// a user would, and the panel stand-in on a line pair of the test's own.
     /// Needs a display and LD_PRELOAD=stubs/bin/modemlines.so.
     /// </summary>
     public class FormMainTests : IDisposable

@@ -1,5 +1,5 @@
 #pragma warning disable 1587
-/// /summary/
+/// <summary>
 /// 
 /// Class implements the Z-16 communications protocol. Provides methods for the
 /// various commands supported by the Z-16 including: read and write configuration,
@@ -7,7 +7,7 @@
 /// Class implements an output queue. Commands are placed in the queue. Queued commands
 /// are sent upon reciept of a response to the previous command.
 /// 
-/// /summary/
+/// </summary>
 #pragma warning restore 1587
 
 using System;
@@ -51,18 +51,18 @@ namespace Utilities.Packet
         /// </summary>
         private SendablePacket currentPacket;    // packet currently sent and awaiting a reply
 
-        /// /summary/
+        /// <summary>
         /// the actual protocol packets are sent up the processor hierarchy
         /// the following events raised from within the PacketProcessor
         /// allow the UI the access to the packets
-        /// /summary/
+        /// </summary>
         public event PanelMessageHandler OnPanelMessage;
         public event OnPanelStateReceivedHandlerDelegate OnPanelStateReceivedHandler;
         public event OnPacketSendEventHandler OnPacketSendHandler;
 
-        /// /summary/
+        /// <summary>
         /// A generic local panel that represents the current panel image
-        /// /summary/
+        /// </summary>
         public interface_Z16.interface_Z16_v00 localPanel = new interface_Z16.interface_Z16_v00();
 
         public PacketProcessor()
@@ -125,22 +125,22 @@ namespace Utilities.Packet
 
 
 
-        /// /summary/
+        /// <summary>
         /// Event handler for data received by the uart
         /// data received from the uart is passed directly
         /// to processReceivedPacket
-        /// /summary/
+        /// </summary>
         public void OnDataReceived(object sender, string code)
         {
             processReceivedPacket(code);
         }
 
 
-        /// /summary/
+        /// <summary>
         /// function processes Z16 return packets
         /// packets are sent character by character
         /// and are checked against a trailing crc
-        /// /summary/
+        /// </summary>
         private void processReceivedPacket(string str)
         {
             // Each char is taken as one byte. Convert.ToByte throws on chars above 0xFF, so the
@@ -375,12 +375,12 @@ namespace Utilities.Packet
             }
         }
 
-        /// /summary/
+        /// <summary>
         /// this is a sort of special command that queues up all
         /// of the commands to fully dump and read the panel
         /// we need reads of the entire rammed, and of the recall memory
         /// Also need to read the current time and date (when in view edit mode)
-        /// /summary/
+        /// </summary>
         /// 
         private void QueuePanelRead()
         {
@@ -439,9 +439,9 @@ namespace Utilities.Packet
             }
         }
 
-        /// /summary/
+        /// <summary>
         /// Command to sent control codes to the Z16 panel
-        /// /summary/
+        /// </summary>
 
         private void SendSignonPacket()
         {
@@ -730,9 +730,9 @@ namespace Utilities.Packet
 
 
         #region HEX_STRING
-        /// /summary/
+        /// <summary>
         /// hex digits used to convert a byte into a hex string
-        /// /summary/
+        /// </summary>
         private static char[] hexDigits = { '0', '1', '2', '3', '4', '5', '6', '7', '8', '9', 'A', 'B', 'C', 'D', 'E', 'F' };
         #endregion
 

@@ -1,13 +1,13 @@
 namespace Utilities.Packet
 {
-    /// /summary/
+    /// <summary>
     /// delegates to be used to reconstruct the local panel image
-    /// /summary/
+    /// </summary>
     public delegate void OnPanelStateReceivedHandlerDelegate(object sender, byte[] data);
 
-    /// /summary/
+    /// <summary>
     /// local event used to be able to re-send various packets
-    /// /summary/
+    /// </summary>
     public delegate void OnPacketSendEventHandler(object sender, byte[] data);
 
     /// <summary>
