@@ -834,7 +834,7 @@ namespace MC16
             }
         }
 
-        private void thePacket_OnPanelMessageReceivedHandler(object sender, Utilities.Packet.PacketMessageArgs e)
+        private void thepacket_OnPanelMessageReceivedHandler(object sender, Utilities.Packet.PacketMessageArgs e)
         {
             PanelMessageReceived(e);
         }

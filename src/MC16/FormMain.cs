@@ -40,7 +40,7 @@ namespace MC16
             themodem.OnModemStatusHandler    += DoModemStatus;
             // Errors, status and panel messages from the lower layers are raised back to this form
             // through these handlers.
-            thepacket.OnPanelMessage         += this.thePacket_OnPanelMessageReceivedHandler;
+            thepacket.OnPanelMessage         += this.thepacket_OnPanelMessageReceivedHandler;
 
             
        }
